@@ -161,9 +161,7 @@ public class TestDeplacement : MonoBehaviour
 
             Animation anima = test.GetComponent<Animation>();
             anima.CrossFade("Armature|Pique");
-            // Counted on every hit callback, unlike the "dead" branch, which counts only the first
-            // contact.
-            Global.nbdeath++;
+            if (Global.movePossible) Global.nbdeath++;
             Global.textGameOver = true;
             Global.movePossible = false;
            // GetKeyDown is true only on the frame Space is pressed, so respawning also needs the
@@ -188,7 +186,7 @@ public class TestDeplacement : MonoBehaviour
             // model's root must carry it.
             Animation animator = hit.transform.root.GetComponent<Animation>();
             animator.CrossFade("Fermeture");
-            Global.nbdeath++;
+            if (Global.movePossible) Global.nbdeath++;
             Global.textGameOver = true;
             Global.movePossible = false;
             if (Input.GetKeyDown(KeyCode.Space) && !Global.movePossible)
