@@ -52,7 +52,7 @@ namespace UnityEngine
             Time.deltaTime = 0.02f * Time.timeScale;
             Time.timeSinceLevelLoad += Time.deltaTime;
             now += Time.deltaTime;
-            var behaviours = Objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var behaviours = Components<MonoBehaviour>();
             foreach (var behaviour in behaviours.Where(b => !b.started))
             {
                 behaviour.started = true;
@@ -66,7 +66,7 @@ namespace UnityEngine
                 invokes[i] = (target, method, due + rate, rate);
                 Call(target, method);
             }
-            var boxes = Objects.SelectMany(o => o.components).OfType<BoxCollider>().ToList();
+            var boxes = Components<BoxCollider>();
             foreach (var a in boxes)
             {
                 foreach (var b in boxes)
@@ -83,6 +83,9 @@ namespace UnityEngine
                 Load(name);
             }
         }
+
+        /// <summary>The components of that type in the loaded scene.</summary>
+        internal static List<T> Components<T>() where T : Component => Objects.SelectMany(o => o.components).OfType<T>().ToList();
 
         /// <summary>Calls the message on each script of the object, as the engine does.</summary>
         internal static void Send(GameObject target, string method, object argument)

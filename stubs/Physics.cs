@@ -36,7 +36,7 @@ namespace UnityEngine
         {
             float bottom = transform.position.y - half.y;
             transform.position += motion;
-            var hits = Host.Objects.SelectMany(o => o.components).OfType<BoxCollider>().Where(b => b.Overlaps(transform.position, half)).ToList();
+            var hits = Host.Components<BoxCollider>().FindAll(b => b.Overlaps(transform.position, half));
             float stand = float.MinValue;
             bool side = false;
             foreach (var box in hits)
