@@ -43,6 +43,7 @@ public class TestDeplacement : MonoBehaviour
         // vertical part, carries on.
         if (controller.isGrounded)
         {
+            moveDirection.y = 0;
             if (!inversion)
             {
                 // Run needs forward input; with backward input the walk branch is taken instead.
@@ -132,8 +133,7 @@ public class TestDeplacement : MonoBehaviour
                 }
             }
         }
-        // Gravity accumulates in moveDirection.y and is reset only when a grounded branch
-        // overwrites the vector.
+        // Gravity accumulates in moveDirection.y while in the air; it is reset on the ground.
         moveDirection.y -= gravity * deltaTime;
         // Move does not scale by time itself, hence deltaTime here. Example: moveDirection (0, 0,
         // 5) at 0.02 s per frame moves 0.1 units.
@@ -168,9 +168,8 @@ public class TestDeplacement : MonoBehaviour
            // trap to be touched on that same frame.
            if (Input.GetKeyDown(KeyCode.Space) && !Global.movePossible)
             {
-                // An all-zero quaternion is not a valid rotation; the respawn point is the fixed
-                // position (18, 29, 77).
-                Instantiate(Cyborg, new Vector3(18, 29, 77), new Quaternion(0f, 0, 0f, 0f));
+                // The respawn point is the fixed position (18, 29, 77).
+                Instantiate(Cyborg, new Vector3(18, 29, 77), Quaternion.identity);
                 Destroy(this.gameObject);
                 // Clearing alive after the Destroy stops the camera following; the new instance's
                 // Start sets it back to true.
@@ -191,7 +190,7 @@ public class TestDeplacement : MonoBehaviour
             Global.movePossible = false;
             if (Input.GetKeyDown(KeyCode.Space) && !Global.movePossible)
             {
-                Instantiate(Cyborg, new Vector3(18, 29, 77), new Quaternion(0f, 0, 0f, 0f));
+                Instantiate(Cyborg, new Vector3(18, 29, 77), Quaternion.identity);
                 Destroy(this.gameObject);
                 Global.alive = false;
                 Global.textGameOver = false;
@@ -206,7 +205,7 @@ public class TestDeplacement : MonoBehaviour
             Global.movePossible = false;
             if (Input.GetKeyDown(KeyCode.Space) && !Global.movePossible )
             {
-                Instantiate(Cyborg, new Vector3(18, 29, 77), new Quaternion(0f, 0, 0f, 0f));
+                Instantiate(Cyborg, new Vector3(18, 29, 77), Quaternion.identity);
                 Destroy(this.gameObject);
                 Global.alive = false;
                 Global.textGameOver = false;
@@ -273,6 +272,8 @@ public class TestDeplacement : MonoBehaviour
         {
               Cyborg.transform.position = Teleporter.T5pos;
         }
+        // The controller keeps its own position: a teleport above must reach it before its next Move.
+        Physics.SyncTransforms();
     }
     void OnGUI()
     {

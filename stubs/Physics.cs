@@ -55,6 +55,12 @@ namespace UnityEngine
         }
     }
 
+    public static class Physics
+    {
+        /// <summary>Nothing to do here: a CharacterController reads its object's position at each Move.</summary>
+        public static void SyncTransforms() { }
+    }
+
     public class ControllerColliderHit
     {
         internal ControllerColliderHit(GameObject gameObject) => this.gameObject = gameObject;

@@ -66,6 +66,10 @@ public class JobTests
         Assert.True(Player.position.y > 29.5f);
         Play("x50");
         Assert.Equal(29, Player.position.y, 0.001);
+        Play("LeftShift x100");
+        Player.position = new Vector3(5, 20, 77);
+        Play("LeftShift");
+        Assert.True(Player.position.y > 19.9f);
     }
 
     [Fact]
