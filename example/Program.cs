@@ -82,12 +82,12 @@ public static class Program
         if (Controller == "Movetest")
         {
             var move = player.AddComponent<Movetest>();
-            (move.speed, move.speedRun, move.speedRotate, move.anim) = (250, 500, 90, anim);
+            (move.speed, move.speedRun, move.speedRotate, move.anim) = (5, 10, 90, anim);
         }
         else if (Controller == "DeplacementCharacter")
         {
             var move = player.AddComponent<DeplacementCharacter>();
-            (move.speed, move.speedRun, move.speedRotate, move.speedJump, move.anim) = (250, 500, 90, 20, anim);
+            (move.speed, move.speedRun, move.speedRotate, move.speedJump, move.anim) = (5, 10, 90, 20, anim);
         }
         else
         {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Walk, run and jump controller driven by the vertical axis; the run block runs after the walk
-/// block, so holding Shift or Ctrl moves the controller twice in one frame.
+/// Walk, run and jump controller driven by the vertical axis; with Shift or Ctrl held, forward input
+/// runs instead of walking.
 /// </summary>
 public class DeplacementCharacter : MonoBehaviour
 {
@@ -22,7 +22,7 @@ public class DeplacementCharacter : MonoBehaviour
     void Update()
     {
         deltaTime = Time.deltaTime;
-        if (Input.GetAxis("Vertical") > 0)
+        if (Input.GetAxis("Vertical") > 0 && !Input.GetKey(KeyCode.LeftShift) && !Input.GetKey(KeyCode.LeftControl))
         {
             moveDirection = new Vector3(0, 0, Input.GetAxis("Vertical") * speed);
             walk = true;
@@ -30,9 +30,8 @@ public class DeplacementCharacter : MonoBehaviour
             run = false;
             moveDirection = transform.TransformDirection(moveDirection);
             transform.Rotate(new Vector3(0, Input.GetAxis("Horizontal") * deltaTime * speedRotate, 0));
-            // SimpleMove already scales by time and applies gravity, so this extra deltaTime
-            // factor leaves the speed fields needing large values.
-            controller.SimpleMove(moveDirection * deltaTime);
+            // SimpleMove takes a speed: it scales by time and applies gravity itself.
+            controller.SimpleMove(moveDirection);
             
         }else if(Input.GetAxis("Vertical") < 0)
         {
@@ -42,7 +41,7 @@ public class DeplacementCharacter : MonoBehaviour
             run = false;
             moveDirection = transform.TransformDirection(moveDirection);
             transform.Rotate(new Vector3(0, Input.GetAxis("Horizontal") * deltaTime * speedRotate, 0));
-            controller.SimpleMove(moveDirection * deltaTime);
+            controller.SimpleMove(moveDirection);
 
         }
         if((Input.GetKey(KeyCode.LeftShift) && Input.GetAxis("Vertical") > 0) || (Input.GetKey(KeyCode.LeftControl) && Input.GetAxis("Vertical") > 0))
@@ -53,15 +52,14 @@ public class DeplacementCharacter : MonoBehaviour
             walk = false;
             moveDirection = transform.TransformDirection(moveDirection);
             transform.Rotate(new Vector3(0, Input.GetAxis("Horizontal") * deltaTime * speedRotate, 0));
-            controller.SimpleMove(moveDirection * deltaTime);
+            controller.SimpleMove(moveDirection);
             
         }
         if (controller.isGrounded)
         {
             jump = true;
         }
-        // Jump needs forward input too, and jump is never reset to false, so it stays allowed once
-        // grounded.
+        // Jump needs forward input too, and is allowed again only once grounded.
         if (jump && Input.GetKey(KeyCode.Space) && Input.GetAxis("Vertical") > 0)
         {
             moveDirection = new Vector3(0, speedJump, Input.GetAxis("Vertical") * speedRun);
@@ -71,6 +69,7 @@ public class DeplacementCharacter : MonoBehaviour
             // Move adds no gravity, so the vertical lift from speedJump is only pulled back down
             // by the next SimpleMove.
             controller.Move(moveDirection * deltaTime);
+            jump = false;
         }
         else if(!Input.anyKey){
             walk = false;

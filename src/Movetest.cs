@@ -25,6 +25,7 @@ public class Movetest : MonoBehaviour
     void Update()
     {
         deltaTime = Time.deltaTime;
+        moveDirection = new Vector3(0, 0, 0);
         if (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.LeftControl))
         {
             
@@ -58,11 +59,10 @@ public class Movetest : MonoBehaviour
             {
                 anim.CrossFade("metarig|Idle");
             }
-            // moveDirection persists between frames, so when no branch sets it the previous
-            // direction is applied again.
+            // moveDirection is cleared each frame, so when no branch sets it the player stands still.
             moveDirection = transform.TransformDirection(moveDirection);
             transform.Rotate(new Vector3(0, Input.GetAxis("Horizontal") * deltaTime * speedRotate, 0));
-            controller.SimpleMove(moveDirection*deltaTime);
+            controller.SimpleMove(moveDirection);
     }
     private void OnControllerColliderHit(ControllerColliderHit hit)
     {

@@ -19,6 +19,8 @@ namespace UnityEngine
         public static string Scene { get; private set; }
         /// <summary>Whether Application.Quit was called.</summary>
         public static bool Quit;
+        /// <summary>The length of a frame in seconds, before Time.timeScale.</summary>
+        public static float FrameTime = 0.02f;
         internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
         internal static string click, next;
         internal static double now;
@@ -49,7 +51,7 @@ namespace UnityEngine
             held = new HashSet<KeyCode>(keys);
             click = clicked;
             Buttons.Clear();
-            Time.deltaTime = 0.02f * Time.timeScale;
+            Time.deltaTime = FrameTime * Time.timeScale;
             Time.timeSinceLevelLoad += Time.deltaTime;
             now += Time.deltaTime;
             var behaviours = Components<MonoBehaviour>();

@@ -15,6 +15,7 @@ public class JobTests
         Global.textGameOver = false;
         TrapPlate.trap = false;
         Time.timeScale = 1;
+        Host.FrameTime = 0.02f;
         Host.Quit = false;
         Program.Controller = "TestDeplacement";
         Host.Load("Level 1");
@@ -232,6 +233,12 @@ public class JobTests
         float y = Player.position.y;
         Play("W Space");
         Assert.Equal(jumps, Player.position.y > y);
+        Play("W Space x10");
+        Assert.True(Player.position.y < y + 0.5f);
+        Host.FrameTime = 0.01f;
+        float z = Player.position.z;
+        Play("W x20");
+        Assert.Equal(z + 1, Player.position.z, 0.01);
     }
 
     [Fact]
