@@ -147,7 +147,7 @@ public class TestDeplacement : MonoBehaviour
     void OnControllerColliderHit(ControllerColliderHit hit)
     {
         PlateDown plateDown = hit.gameObject.GetComponent<PlateDown>();
-        TrapPlate test = hit.gameObject.GetComponent<TrapPlate>();
+        TrapPlate trap = hit.gameObject.GetComponent<TrapPlate>();
         Porte Door = hit.gameObject.GetComponent<Porte>();
         if(plateDown != null)
         {
@@ -155,11 +155,11 @@ public class TestDeplacement : MonoBehaviour
             jump = true;
 
         }
-        else if (hit.gameObject.tag == "trapped" && test != null)
+        else if (hit.gameObject.tag == "trapped" && trap != null)
         {
               
 
-            Animation anima = test.GetComponent<Animation>();
+            Animation anima = trap.GetComponent<Animation>();
             anima.CrossFade("Armature|Pique");
             if (Global.movePossible) Global.nbdeath++;
             Global.textGameOver = true;
