@@ -37,7 +37,7 @@ public class CameraController : MonoBehaviour
             // A factor of 1 makes Lerp and Slerp snap straight to the target; lower it to get
             // smoothing.
             transform.position = Vector3.Lerp(transform.position, targetCamera.position, 1.0f);
-            to = targetCharacter.transform.position - transform.position;
+            to = targetCharacter.position - transform.position;
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(to), 1f);
         }
         if (Global.textGameOver)
